@@ -1,0 +1,57 @@
+using UnityEngine;
+
+[AddComponentMenu("Camera-Control/Mouse Look")]
+public class MouseLook : MonoBehaviour {
+	public enum RotationAxes {
+		MouseXAndY,
+		MouseX,
+		MouseY,
+	}
+	public RotationAxes axes = RotationAxes.MouseXAndY;
+
+	public float sensitivityX = 15f;
+	public float sensitivityY = 15f;
+
+	public float minimumX = -360f;
+	public float maximumX = 360f;
+
+	public float minimumY = -60f;
+	public float maximumY = 60f;
+
+	float rotationY = 0f;
+
+	void Update ()
+	{
+		if (axes == RotationAxes.MouseXAndY)
+		{
+			float rotationX = transform.localEulerAngles.y + Input.GetAxis("Mouse X") * sensitivityX;
+			
+			// Pitch is tracked separately rather than read back from localEulerAngles, which wraps
+			// to 0..360 and would break the clamp.
+			rotationY += Input.GetAxis("Mouse Y") * sensitivityY;
+			rotationY = Mathf.Clamp (rotationY, minimumY, maximumY);
+			
+			transform.localEulerAngles = new Vector3(-rotationY, rotationX, 0);
+		}
+		else if (axes == RotationAxes.MouseX)
+		{
+			transform.Rotate(0, Input.GetAxis("Mouse X") * sensitivityX, 0);
+		}
+		else
+		{
+			rotationY += Input.GetAxis("Mouse Y") * sensitivityY;
+			rotationY = Mathf.Clamp (rotationY, minimumY, maximumY);
+			
+			transform.localEulerAngles = new Vector3(-rotationY, transform.localEulerAngles.y, 0);
+		}
+
+	
+	}
+	
+	void Start ()
+	{
+		// Make the rigid body not change rotation
+		if (rigidbody)
+			rigidbody.freezeRotation = true;
+	}
+}
