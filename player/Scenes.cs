@@ -74,7 +74,7 @@ public static class Scenes
         terrain.AddComponent<Terrain>();
         terrain.AddComponent<BoxCollider>().size = V(600, 2, 600);
         Box(Obj("bunker", V(-4, 0, 10), null, "concrete"), 2, 3, 2);
-        Box(Obj("crate", V(4, 0, 10), null, "wood"), 1, 1, 1);
+        Box(Obj("crate", V(4, 0, 10), null, "wood"), 1, 2, 1);
 
         // Prefabs: effects, the ragdoll and the bullet trail.
         GameObject Prefab(string name) => Host.Prefab(new GameObject(name));
@@ -96,8 +96,8 @@ public static class Scenes
         Anim(player, fire, Clip("Reload_", 1.5f), Clip("Dead_2", 1.6f), gunhit, idle, throwClip);
         GameObject camera = Obj("Main Camera", V(0, 1.6f, 0), player.transform, "MainCamera");
         camera.AddComponent<Camera>();
-        camera.AddComponent<MouseLook>();
         camera.AddComponent<rotationlimit>();
+        camera.AddComponent<MouseLook>();
         GameObject gun = Obj("gun", V(0, 1, 0.8f), player.transform);
         var gunBox = gun.AddComponent<BoxCollider>();
         gunBox.size = V(0.4f, 0.4f, 1f);
