@@ -603,9 +603,10 @@ public class GameManager : MonoBehaviour
                 Application.LoadLevel(Application.loadedLevelName);
             }
 
-            // The flag keeps the mission-complete ads from being requested on every GUI pass.
+            // The flag keeps the cash save and the mission-complete ads to one GUI pass.
             if (!showlevelcompletead)
             {
+                PlayerPrefs.SetInt("cash", cash);
                 manager.ShowBanner();
                 manager.ShowAdmobInterstitial();
                 showlevelcompletead = true;
@@ -652,7 +653,7 @@ public class GameManager : MonoBehaviour
 
     /// <summary>
     /// Draws the failure screen and freezes time; it is called every GUI pass while game over, so
-    /// the banner flag keeps the ad from repeating.
+    /// the banner flag keeps the cash save and the ad from repeating.
     /// </summary>
     public void OnDeath()
     {
@@ -673,6 +674,7 @@ public class GameManager : MonoBehaviour
 
         if (!showgameoverad)
         {
+            PlayerPrefs.SetInt("cash", cash);
             manager.ShowBanner();
             showgameoverad = true;
         }

@@ -17,6 +17,14 @@ public class TowerEnemiesAI : MonoBehaviour
 	{
 		stopidleAnim=false;
 	}
+
+	void Update ()
+	{
+		// The melee button shows once the player comes within activation of this enemy while it lives.
+		if (!stopidleAnim && Vector3.Distance (transform.position, Playr.transform.position) < activation) {
+			firebutton.showgunhitbutton = true;
+		}
+	}
 	
 	/// <summary>
 	/// stopidleAnim guards against playing the death animation and scheduling destruction more than

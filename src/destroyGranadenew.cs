@@ -81,6 +81,7 @@ public class destroyGranadenew : MonoBehaviour {
 					Destroy (vehicles[i],2);
 				}
 				enemyactivate=true;
+				firebutton.showFirebutton=enemyactivate;
 				throwgranadenew.showGrenadeBtn=false;
 				// Enemy scripts start at 3.4 s, after the vehicles are removed at 2 s.
 				Invoke("enableEnemySetsScriptsNow",3.4f);

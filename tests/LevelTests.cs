@@ -25,6 +25,8 @@ public class LevelTests
     public void FiringShootsABulletAlongTheCrosshair()
     {
         Level.Load();
+        Host.Touch(1145, 110, TouchPhase.Began);
+        Assert.Equal(70, firebutton.ammo);
         Level.Fire();
         Assert.Equal(69, firebutton.ammo);
         Assert.Equal(1, Game.Printed("[audio] play gunfire"));
@@ -51,9 +53,20 @@ public class LevelTests
         Level.Fire();
         Assert.Equal(70, firebutton.ammo);
         Host.Key(KeyCode.Escape);
+        firebutton.showFirebutton = true;
+        Host.Frame();
+        Host.Touch(1145, 110, TouchPhase.Moved);
+        Assert.Equal(69, firebutton.ammo);
+        Host.Run(0.2f);
+        Host.Touch(1145, 110, TouchPhase.Moved);
+        Assert.Equal(69, firebutton.ammo);
+        Host.Run(0.1f);
+        Host.Touch(1145, 110, TouchPhase.Moved);
+        Assert.Equal(68, firebutton.ammo);
+
         GameManager.MAX_HEALTH = 0;
         Level.Fire();
-        Assert.Equal(70, firebutton.ammo);
+        Assert.Equal(68, firebutton.ammo);
     }
 
     [Fact]
@@ -110,6 +123,9 @@ public class LevelTests
         Assert.False(Game.Drew("grenadeTexture"));
         Host.Run(2f);
         Assert.Null(Game.Find("truck"));
+        Host.Touch(1145, 110, TouchPhase.Began);
+        Assert.Equal(69, firebutton.ammo);
+        Assert.True(Game.Drew("crosshair") && Game.Drew("FireTexture"));
         var rifle = Game.Find("patrolenemy1").GetComponent<MovingEnemiesAI>();
         Assert.False(rifle.enabled);
         Host.Run(1.5f);
@@ -171,6 +187,7 @@ public class LevelTests
     public void MeleeKillsTheTowerEnemiesAndThePlayerMovesOn()
     {
         Level.Load();
+        Assert.False(Game.Drew("gunhitTexture"));
         for (int wave = 0; wave < 2; wave++)
         {
             Level.RideTo(wave == 0 ? 7 : 9);
@@ -178,7 +195,8 @@ public class LevelTests
         }
         Level.RideTo(11);
         int cash = GameManager.cash;
-        Host.Key(KeyCode.F);
+        Assert.True(Game.Drew("gunhitTexture"));
+        Host.Touch(1184, 348, TouchPhase.Began);
         Host.Frame();
         Assert.Equal(cash + 50, GameManager.cash);
         Assert.Equal(1, Level.Clones("blood"));
@@ -214,11 +232,13 @@ public class LevelTests
         Assert.True(Game.Drew("missionCompletetex") && Game.Drew("menu") && Game.Drew("clearedrestart"));
         int cash = GameManager.cash;
         Assert.True(cash > 0);
+        Assert.Equal(cash, PlayerPrefs.GetInt("cash"));
 
         Host.Click(326, 447);
         Host.Frame();
         Assert.Equal("Level1", Host.Scene);
         Assert.False(GameManager.missionCleared);
+        Assert.Equal(cash, GameManager.cash);
     }
 
     [Fact]
@@ -255,10 +275,12 @@ public class LevelTests
         Host.Run(0.8f);
         Assert.True(Game.Drew("missionFailedtex") && Game.Drew("failedrestart") && Game.Drew("menu"));
         Assert.Equal(0f, Time.timeScale);
+        Assert.Equal(150, PlayerPrefs.GetInt("cash"));
         Host.Click(326, 447);
         Host.Frame();
         Assert.Equal(1f, Time.timeScale);
         Assert.False(GameManager.isGameOver);
+        Assert.Equal(150, GameManager.cash);
     }
 
     [Fact]
