@@ -18,7 +18,6 @@ namespace UnityEngine
         public static implicit operator bool(Object o) => !Gone(o);
         public override bool Equals(object o) => o is Object u ? this == u : o == null && destroyed;
         public override int GetHashCode() => id;
-        public override string ToString() => name;
 
         public static void Destroy(Object o, float t = 0f) { if (o) Host.Destroy(o, t); }
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)

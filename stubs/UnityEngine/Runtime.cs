@@ -7,10 +7,10 @@ using System.Linq;
 namespace UnityEngine
 {
     public enum KeyCode { Space, Escape, LeftControl, F, G }
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-    public enum RuntimePlatform { WindowsEditor, Android, IPhonePlayer }
+    public enum TouchPhase { Began, Moved }
+    public enum RuntimePlatform { WindowsEditor }
     public enum PlayMode { StopSameLayer, StopAll }
-    public enum AndroidActivityIndicatorStyle { DontShow = -1, Large = 0, InversedLarge = 1, Small = 2, InversedSmall = 3 }
+    public enum AndroidActivityIndicatorStyle { Large }
 
     [System.AttributeUsage(System.AttributeTargets.Class)]
     public sealed class AddComponentMenu : System.Attribute { public AddComponentMenu(string menuName) { } }
