@@ -115,8 +115,9 @@ public class GameManager : MonoBehaviour
 
 
         grenadetext = string.Empty;
-        TotalNumberofgrenades = 0;
-        leftgrenades = 0;
+        // One grenade for each grenade target in the scene.
+        TotalNumberofgrenades = GameObject.FindGameObjectsWithTag("grenadehitpoint").Length;
+        leftgrenades = TotalNumberofgrenades;
         isSnipper = false;
 
         // Needs an object named firetask carrying a firebutton in the scene, or this line throws.

@@ -33,6 +33,10 @@ public class customehomove : MonoBehaviour {
 		if (currentPoint == waypoints.Length - 1 || System.Array.IndexOf(stopPoints, currentPoint) >= 0) {
 			stopped = true;
 			playerstartmove = false;
+			// Waypoint 9 faces the ammunition store: show the grenade button the vehicle blast hid.
+			if (currentPoint == 9) {
+				throwgranadenew.showGrenadeBtn = true;
+			}
 		}
 	}
 

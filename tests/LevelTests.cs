@@ -117,7 +117,7 @@ public class LevelTests
         Host.Run(1.4f);
         Assert.Equal(0, Level.Clones("Grenade 1"));
         Host.Run(1.5f);
-        Assert.Equal(-1, GameManager.leftgrenades);
+        Assert.Equal(1, GameManager.leftgrenades);
         Assert.Equal(2, Level.Clones("explosion"));
         Assert.False(Game.Find("arrowredalert"));
         Assert.False(Game.Drew("grenadeTexture"));
@@ -131,12 +131,12 @@ public class LevelTests
         Host.Run(1.5f);
         Assert.True(rifle.enabled);
 
-        Level.Load();
-        Level.RideTo(7);
         Level.ClearWave(0);
         Level.RideTo(9);
+        Assert.True(Game.Drew("grenadeTexture"));
         Host.Key(KeyCode.G);
         Host.Run(5f);
+        Assert.Equal(0, GameManager.leftgrenades);
         Assert.Null(Game.Find("ammunition store 1"));
         Assert.Null(Game.Find("arrowredalert2"));
         Assert.NotNull(Game.Find("VehiclesTarget"));
@@ -335,7 +335,7 @@ public class LevelTests
     {
         Level.Load();
         Assert.True(Game.Drew("cashTexture") && Game.Drew("grenadeicon") && Game.Drew("bulletsTexture") && Game.Drew("clockBG"));
-        Assert.True(Game.Drew("70") && Game.Drew("0/") && Game.Drew("pause") && Game.Drew("grenadeTexture"));
+        Assert.True(Game.Drew("70") && Game.Drew("2/") && Game.Drew("2") && Game.Drew("pause") && Game.Drew("grenadeTexture"));
         Assert.Equal(64f, Host.Drawn.Find(d => d.name == "pause").rect.width, 1);
         Host.Hover(44, 35);
         Assert.Equal(76.8f, Host.Drawn.Find(d => d.name == "pause").rect.width, 1);
