@@ -108,7 +108,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void AGrenadeBlowsUpTheVehiclesOrTheAmmunitionStore()
+    public void GrenadesBlowUpTheVehiclesAndThenTheAmmunitionStore()
     {
         Level.Load();
         Level.RideTo(7);

@@ -137,12 +137,13 @@ namespace UnityEngine
                 for (int j = i + 1; j < all.Length; j++)
                 {
                     Rigidbody bj = all[j].Body;
-                    if (bi == bj || ignored.Contains(Pair(all[i], all[j]))) continue;
+                    (int, int) pair = Pair(all[i], all[j]);
+                    if (bi == bj || ignored.Contains(pair)) continue;
                     Vector3 at;
                     if (Overlap(all[i], all[j])) at = (Max(all[i].Min, all[j].Min) + Min(all[i].Max, all[j].Max)) / 2f;
                     else if (!Crossed(all[i], bi, all[j], out at) && !Crossed(all[j], bj, all[i], out at)) continue;
-                    now.Add(Pair(all[i], all[j]));
-                    if (!touching.Contains(Pair(all[i], all[j]))) raised.Add((all[i], all[j], at));
+                    now.Add(pair);
+                    if (!touching.Contains(pair)) raised.Add((all[i], all[j], at));
                 }
             }
             touching = now;
