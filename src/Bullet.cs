@@ -94,6 +94,7 @@ public class Bullet : MonoBehaviour
             ContactPoint contact = hit.contacts[0];
             woodenImpact = Instantiate(woodenEffect, contact.point + new Vector3(0, 0.4f, 0), transform.rotation) as GameObject;
             Destroy(woodenImpact, 0.21f);
+            Destroy(gameObject);
         }
 
         else

@@ -282,7 +282,7 @@ public class GameManager : MonoBehaviour
 
 
             }
-            else if (!isGameOver && !missionCleared && currentHealth > 0)
+            else if (!isGameOver && !missionCleared)
             {
                 Time.timeScale = 1;
                 rotationlimit.paused = false;
@@ -435,15 +435,15 @@ public class GameManager : MonoBehaviour
                 {
                     Touch touch = Input.GetTouch(i);
 
-                    if (zoomRect.Contains(touch.position) && Input.touchCount > 0)
+                    if (zoomRect.Contains(touch.position) && Input.touchCount > 0 && touch.phase == TouchPhase.Began)
                     {
                         checkhitZoom = false;
                         istexSnipper = false;
                     }
 
                 }
-                // istexSnipper is reset at once, so the toggle fires once per touch detection and
-                // is then throttled by sniperallowed.
+                // istexSnipper is reset at once, so the toggle fires once per touch that begins on
+                // the button and is then throttled by sniperallowed.
                 if (!istexSnipper)
                 {
                     istexSnipper = true;

@@ -14,6 +14,7 @@ public class MovingEnemiesAI : MonoBehaviour
 	public GameObject muzzelFlash;
 	public AnimationClip moveAnim,attackAnim,idleAnim;
 	float tempspeed;
+	RigidbodyConstraints tempconstraints;
 	bool isAttackAnimationStart ;
 	public AnimationClip death_belt,death_back,death_squat;
 	GameObject ragdollenemy;
@@ -30,6 +31,7 @@ public class MovingEnemiesAI : MonoBehaviour
 	void Start () 
 	{
 		tempspeed = localSpeed;
+		tempconstraints = rigidbody.constraints;
 		fire = false;
 	}
 
@@ -59,12 +61,15 @@ public class MovingEnemiesAI : MonoBehaviour
 			{ 
 				localSpeed=0;
 				Attack ();
-				// Once in range the rigidbody is frozen, and nothing here unfreezes it, so the
-				// enemy does not chase again.
+				// In range the rigidbody is frozen; out of range it gets its own constraints back,
+				// so the enemy chases again.
 				rigidbody.constraints = RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeAll; 
 			}
 			else
+			{
 				localSpeed = tempspeed;
+				rigidbody.constraints = tempconstraints;
+			}
 		}
 	}
 	
@@ -102,8 +107,9 @@ public class MovingEnemiesAI : MonoBehaviour
 		{
 			if(hit.collider.tag == "player") 			
 			{
-					// Each frame the ray hits the player takes 0.19 off GameManager.MAX_HEALTH.
-					GameManager.MAX_HEALTH -= 19f* (1f/100f);
+					// Each second the ray hits the player takes 11.4 off GameManager.MAX_HEALTH,
+					// 0.19 a frame at 60 fps, whatever the frame rate.
+					GameManager.MAX_HEALTH -= 11.4f * Time.deltaTime;
 
 				Vector3 incomingVec = hit.point - transform.position;
 				Vector3 reflectVec = Vector3.Reflect(incomingVec, hit.normal);

@@ -105,8 +105,7 @@ public class destroyGranadenew : MonoBehaviour {
 			}
 			// Playing at the camera keeps the sound at full volume wherever the blast happens.
 			AudioSource.PlayClipAtPoint (grenadeSound, Camera.main.transform.position);
-			// Find returns only one object with this name.
-			Destroy (GameObject.Find ("Grenade 1(Clone)"), 5);
+			Destroy (gameObject, 5);
 		}
 	}
 

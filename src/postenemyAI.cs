@@ -67,9 +67,9 @@ public class postenemyAI : MonoBehaviour
                     || gameObject.name.Equals("PostEnemy1") || gameObject.name.Equals("PostEnemy2") || gameObject.name.Equals("hiddenlyingEnemy") )
                 {
                     
-                    // Every frame of sight takes 0.19 off MAX_HEALTH, so the damage depends on
-                    // frame rate. At 60 fps that is about 11.4 per second.
-                    GameManager.MAX_HEALTH -= 0.19f;
+                    // Every second of sight takes 11.4 off MAX_HEALTH, 0.19 a frame at 60 fps,
+                    // whatever the frame rate.
+                    GameManager.MAX_HEALTH -= 11.4f * Time.deltaTime;
                     // No attack starts while any death clip is playing, so a dying enemy keeps its
                     // death pose.
                     if (!animation.IsPlaying(death_belt.name) && !animation.IsPlaying(death_back.name) && !animation.IsPlaying(death_squat.name) && !animation.IsPlaying(death_lying.name))
@@ -79,7 +79,7 @@ public class postenemyAI : MonoBehaviour
                 }
                 else if (timer < 30.0f && timer >= 25.0f)
                 {
-                    GameManager.MAX_HEALTH -= 0.19f;
+                    GameManager.MAX_HEALTH -= 11.4f * Time.deltaTime;
 
                     if (!animation.IsPlaying(death_belt.name) && !animation.IsPlaying(death_back.name) && !animation.IsPlaying(death_squat.name) && !animation.IsPlaying(death_lying.name))
                     {

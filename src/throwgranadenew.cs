@@ -78,14 +78,16 @@ void throwGrenade(){
 	
 IEnumerator SimulateProjectile(){
 
-		// The target depends on the waypoint. At other points Targt keeps its last value, and it
-		// is null if no throw has happened yet.
+		// The target depends on the waypoint. At other points Targt keeps its last value; if no
+		// throw has happened yet it is null and nothing is thrown.
 		if(customehomove.currentPoint == 7){
 		Targt = targetArray[0];
 		}
 		else if(customehomove.currentPoint == 9){
 		Targt = targetArray[1];
 		}
+		if(Targt == null)
+			yield break;
 		prefebgrenade = Instantiate(prefebG, grenadePostion.transform.position, grenadePostion.transform.rotation) as GameObject;
 	    prefebgrenade.transform.position = grenadePostion.transform.position + new Vector3(0, 0, 0);
 		float target_Distance = Vector3.Distance(prefebgrenade.transform.position, Targt.position);

@@ -111,6 +111,10 @@ public class LevelTests
     public void GrenadesBlowUpTheVehiclesAndThenTheAmmunitionStore()
     {
         Level.Load();
+        Host.Key(KeyCode.G);
+        Host.Run(2f);
+        Assert.Equal(0, Level.Clones("Grenade 1"));
+        Assert.DoesNotContain(Host.Log, l => l.StartsWith("[error]"));
         Level.RideTo(7);
         Host.Key(KeyCode.G);
         Assert.True(Level.Player.animation.IsPlaying("throwgrenade"));
@@ -156,6 +160,10 @@ public class LevelTests
         Assert.True(post.eulerAngles.y > 90f && post.eulerAngles.y < 270f);
         Assert.True(GameManager.MAX_HEALTH < 990f);
         Assert.Contains("[audio] play enemyfire", Host.Log);
+
+        Level.Player.transform.position += new Vector3(0, 0, -10);
+        Host.Run(2f);
+        Assert.True(Vector3.Distance(rifle.position, Level.Player.transform.position) <= 5.2f);
     }
 
     [Fact]
@@ -272,6 +280,8 @@ public class LevelTests
         Assert.True(Level.Player.animation.IsPlaying("Dead_2"));
         Assert.True(Camera.main.fieldOfView > 80f);
         Assert.False(GameManager.isGameOver);
+        Host.Key(KeyCode.Escape);
+        Host.Key(KeyCode.Escape);
         Host.Run(0.8f);
         Assert.True(Game.Drew("missionFailedtex") && Game.Drew("failedrestart") && Game.Drew("menu"));
         Assert.Equal(0f, Time.timeScale);
