@@ -99,7 +99,6 @@ public class Bullet : MonoBehaviour
 
         else
         {
-            ContactPoint contact = hit.contacts[0];
             if (hit.gameObject.tag != "player")
             {
                 Destroy(gameObject);

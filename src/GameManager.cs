@@ -424,7 +424,7 @@ public class GameManager : MonoBehaviour
             {
                 // The factor 1.6 makes the height negative, so the foreground draws upward from
                 // its Y position.
-                GUI.DrawTexture(new Rect(Screen.height * 0.6418f, btnHealthY + ((float)btnHealthY * 1.3f), newBarWidth, btnHealthHeight - ((float)btnHealthHeight * 1.6f)), clockFG);
+                GUI.DrawTexture(new Rect(Screen.height * 0.6418f, btnHealthY + (btnHealthY * 1.3f), newBarWidth, btnHealthHeight - (btnHealthHeight * 1.6f)), clockFG);
             }
             //Draw and press Sniper button
             if (showSniper)
@@ -530,7 +530,7 @@ public class GameManager : MonoBehaviour
                     if (rectgunhit.Contains(touch.position))
                     {
 
-                        if (Input.GetTouch(i).phase == TouchPhase.Began)
+                        if (touch.phase == TouchPhase.Began)
                         {
                             firebtn.playhitanim();
                             firebutton.gunhitmul = false;

@@ -323,10 +323,10 @@ public class MainMenu : MonoBehaviour
 				}
 		
 				if (help_window) {		
-					GUI.DrawTexture (new Rect ((float)((Screen.width) * 0), (float)((Screen.height) * 0), (float)(Screen.width), (float)(Screen.height)), helpScreen);
+					GUI.DrawTexture (new Rect (0, 0, Screen.width, Screen.height), helpScreen);
 			
 					// A full-screen invisible button, so a tap anywhere closes help.
-					if (GUI.Button (new Rect (0f, 0f, (float)(Screen.width), (float)(Screen.height)), "", mySkin.customStyles [8])) {
+					if (GUI.Button (new Rect (0, 0, Screen.width, Screen.height), "", mySkin.customStyles [8])) {
 						help_window = false;
 						manager.ShowBanner ();
 					}
@@ -335,8 +335,8 @@ public class MainMenu : MonoBehaviour
 			}
 
 			if (setting) {
-				GUI.DrawTexture (new Rect ((float)((Screen.width) * 0), (float)((Screen.height) * 0), (float)(Screen.width), (float)(Screen.height)), simplebg);	
-				GUI.DrawTexture (new Rect ((float)((Screen.width) * 0), (float)((Screen.height) * 0), (float)(Screen.width), (float)(Screen.height)), settingbg);
+				GUI.DrawTexture (new Rect (0, 0, Screen.width, Screen.height), simplebg);	
+				GUI.DrawTexture (new Rect (0, 0, Screen.width, Screen.height), settingbg);
 
 				// Only the button for the current state is drawn, so one press flips the saved
 				// value and the other button appears next frame.

@@ -53,7 +53,7 @@ public class MovingEnemiesAI : MonoBehaviour
 				// another height.
 				transform.eulerAngles = new Vector3(0,transform.eulerAngles.y,0);
 				Vector3 localDir = transform.TransformDirection(0, 0, localSpeed);
-				rigidbody.MovePosition(new Vector3(rigidbody.position.x,rigidbody.position.y,rigidbody.position.z) + localDir*Time.deltaTime);
+				rigidbody.MovePosition(rigidbody.position + localDir*Time.deltaTime);
 				gameObject.animation.Play(moveAnim.name, PlayMode.StopAll);
 			}
 						

@@ -39,7 +39,7 @@ if( !showGrenadeBtn || GameManager.isPause || GameManager.isGameOver || GameMana
 		for(int i=0; i<Input.touchCount; i++){
 		Touch touch = Input.GetTouch(i);
 		if(grenaderect.Contains(touch.position) ){
-			if(Input.GetTouch(i).phase == TouchPhase.Began){
+			if(touch.phase == TouchPhase.Began){
 			multitouch = false;
 			}
 		}
@@ -89,7 +89,7 @@ IEnumerator SimulateProjectile(){
 		if(Targt == null)
 			yield break;
 		prefebgrenade = Instantiate(prefebG, grenadePostion.transform.position, grenadePostion.transform.rotation) as GameObject;
-	    prefebgrenade.transform.position = grenadePostion.transform.position + new Vector3(0, 0, 0);
+	    prefebgrenade.transform.position = grenadePostion.transform.position;
 		float target_Distance = Vector3.Distance(prefebgrenade.transform.position, Targt.position);
 		// Range formula R = v²·sin(2θ)/g. This is v², not v, which is why the next lines take
 		// Sqrt. At 45° and 9.8 gravity, 20 units gives v² = 196 and v = 14.
