@@ -152,7 +152,7 @@ public class GameManager : MonoBehaviour
         btnHealthX = (int)(Screen.height * 0.6f);
         btnHealthY = (int)(Screen.height * 0.027f);
 
-        MAX_HEALTH = 1000;
+        MAX_HEALTH = INITIAL_HEALTH;
         currentHealth = 102;
         // Custom style indices 4 to 12 are used by position in the skin, so reordering the skin's
         // custom styles breaks the HUD fonts and buttons.
@@ -411,12 +411,12 @@ public class GameManager : MonoBehaviour
 
             if (MAX_HEALTH == INITIAL_HEALTH)
             {
-                newBarWidth = (MAX_HEALTH / 1000) * ((btnHealthWidth) / 1.23f);
+                newBarWidth = (MAX_HEALTH / INITIAL_HEALTH) * (btnHealthWidth / 1.23f);
             }
             else
             {
                 currentHealth = MAX_HEALTH;
-                newBarWidth = (currentHealth / 1000) * ((btnHealthWidth) / 1.23f);
+                newBarWidth = (currentHealth / INITIAL_HEALTH) * (btnHealthWidth / 1.23f);
             }
 
             GUI.DrawTexture(new Rect(btnHealthX, btnHealthY, btnHealthWidth, btnHealthHeight), clockBG);
