@@ -190,33 +190,33 @@ public class MainMenu : MonoBehaviour
 
 
 		// Hover sizes are chosen on every GUI event from the current pointer position.
-		Rect r = smallplayRect;
+		Rect playRect = smallplayRect;
 		if (smallplayRect.Contains(Event.current.mousePosition))
 		{
-			r = bigplayRect;
+			playRect = bigplayRect;
 		}
-		Rect h = smallhelpRect;
+		Rect helpRect = smallhelpRect;
 		if (smallhelpRect.Contains(Event.current.mousePosition))
 		{
-			h = bighelpRect;
+			helpRect = bighelpRect;
 		}
 
-		Rect mo = smallmoregameRect;
+		Rect moregameRect = smallmoregameRect;
 		if (smallmoregameRect.Contains(Event.current.mousePosition))
 		{
-			mo = bigmoregameRect;
+			moregameRect = bigmoregameRect;
 		}
 
-		Rect s = smallshareRect;
+		Rect shareRect = smallshareRect;
 		if (smallshareRect.Contains(Event.current.mousePosition))
 		{
-			s = bigshareRect;
+			shareRect = bigshareRect;
 		}
 
-		Rect ssetting = smallsettingrect;
+		Rect settingRect = smallsettingrect;
 		if (smallsettingrect.Contains(Event.current.mousePosition))
 		{
-			ssetting = bigsettingrect;
+			settingRect = bigsettingrect;
 		}
 		yesRect = smallyesRect;
 		if (smallyesRect.Contains(Event.current.mousePosition))
@@ -288,7 +288,7 @@ public class MainMenu : MonoBehaviour
 					// giving a pulsing effect; both start the same async load and hide themselves
 					// via loadingbar.
 					if (istry == true &&  !loadingbar) {
-						if (GUI.Button (r, "", mySkin.customStyles [0])) {
+						if (GUI.Button (playRect, "", mySkin.customStyles [0])) {
 							setting = false;
 							loadingbar = true;
 							async=Application.LoadLevelAsync(levelName);	
@@ -300,24 +300,24 @@ public class MainMenu : MonoBehaviour
 							async=Application.LoadLevelAsync(levelName);	
 						}
 					}
-					if (GUI.Button (h, "", mySkin.customStyles [7])) {
+					if (GUI.Button (helpRect, "", mySkin.customStyles [7])) {
 						help_window = true;
 						setting = false;
 						manager.HideBanner ();
 					}
 			
 			
-					if (GUI.Button (ssetting, "", mySkin.customStyles [9])) {
+					if (GUI.Button (settingRect, "", mySkin.customStyles [9])) {
 						setting = true;
 		
 					}
 
 
-					if (GUI.Button (mo, "", mySkin.customStyles [5])) {
+					if (GUI.Button (moregameRect, "", mySkin.customStyles [5])) {
 						Application.OpenURL ("https://play.google.com/store/apps/developer?id=Sample+Games+Dev");
 					}
 
-					if (GUI.Button (s, "", mySkin.customStyles [6])) {						
+					if (GUI.Button (shareRect, "", mySkin.customStyles [6])) {						
 						SocialNetworks.ShareURL ("Commando Border Assault", "https://play.google.com/store/apps/details?id=com.example.samplegame");
 					}
 				}

@@ -53,10 +53,10 @@ public class postenemyAI : MonoBehaviour
             transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(Playr.transform.position - transform.position), Time.deltaTime * 9f);
             transform.eulerAngles = new Vector3(0, transform.eulerAngles.y, 0);
            
-            Vector3 move1 = Playr.transform.position - transform.position;           
+            Vector3 direction = Playr.transform.position - transform.position;           
             // The ray starts 1.9 units up, about head height. It fires only when nothing blocks
             // the path to the player.
-            if (!GameManager.isPause && !GameManager.isGameOver && Physics.Raycast(transform.position + new Vector3(0, 1.9f, 0), move1, out hit, raycastDistance))
+            if (!GameManager.isPause && !GameManager.isGameOver && Physics.Raycast(transform.position + new Vector3(0, 1.9f, 0), direction, out hit, raycastDistance))
             {
                Debug.DrawLine(transform.position + new Vector3(0, 1.9f, 0), hit.point, Color.red);
                 

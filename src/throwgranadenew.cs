@@ -10,7 +10,7 @@ public class throwgranadenew : MonoBehaviour {
 	private GameObject prefebgrenade;
 	public GameObject prefebG;
 public Texture grenadeTexture;
-private Transform Targt;
+private Transform throwTarget;
 public Transform[] targetArray;
 public float firingAngle = 45.0f;
 public float gravity = 9.8f;
@@ -78,19 +78,19 @@ void throwGrenade(){
 	
 IEnumerator SimulateProjectile(){
 
-		// The target depends on the waypoint. At other points Targt keeps its last value; if no
-		// throw has happened yet it is null and nothing is thrown.
+		// The target depends on the waypoint. At other points throwTarget keeps its last value;
+		// if no throw has happened yet it is null and nothing is thrown.
 		if(customehomove.currentPoint == 7){
-		Targt = targetArray[0];
+		throwTarget = targetArray[0];
 		}
 		else if(customehomove.currentPoint == 9){
-		Targt = targetArray[1];
+		throwTarget = targetArray[1];
 		}
-		if(Targt == null)
+		if(throwTarget == null)
 			yield break;
 		prefebgrenade = Instantiate(prefebG, grenadePostion.transform.position, grenadePostion.transform.rotation) as GameObject;
 	    prefebgrenade.transform.position = grenadePostion.transform.position;
-		float target_Distance = Vector3.Distance(prefebgrenade.transform.position, Targt.position);
+		float target_Distance = Vector3.Distance(prefebgrenade.transform.position, throwTarget.position);
 		// Range formula R = v²·sin(2θ)/g. This is v², not v, which is why the next lines take
 		// Sqrt. At 45° and 9.8 gravity, 20 units gives v² = 196 and v = 14.
 		float projectile_Velocity = target_Distance / (Mathf.Sin(2 * firingAngle * Mathf.Deg2Rad) / gravity);
@@ -99,7 +99,7 @@ IEnumerator SimulateProjectile(){
 		// Flight time is horizontal distance over horizontal speed. With v = 14 at 45°, Vx ≈ 9.9
 		// and 20 units takes about 2.0 s.
 		float flightDuration = target_Distance / Vx;
-		prefebgrenade.transform.rotation = Quaternion.LookRotation(Targt.position - prefebgrenade.transform.position);
+		prefebgrenade.transform.rotation = Quaternion.LookRotation(throwTarget.position - prefebgrenade.transform.position);
 		float elapse_time = 0;
 		while (elapse_time < flightDuration)
 		{
