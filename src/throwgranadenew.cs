@@ -89,7 +89,6 @@ IEnumerator SimulateProjectile(){
 		if(throwTarget == null)
 			yield break;
 		prefebgrenade = Instantiate(prefebG, grenadePostion.transform.position, grenadePostion.transform.rotation) as GameObject;
-	    prefebgrenade.transform.position = grenadePostion.transform.position;
 		float target_Distance = Vector3.Distance(prefebgrenade.transform.position, throwTarget.position);
 		// Range formula R = v²·sin(2θ)/g. This is v², not v, which is why the next lines take
 		// Sqrt. At 45° and 9.8 gravity, 20 units gives v² = 196 and v = 14.
